@@ -64,10 +64,9 @@ public class Pathfinding
         } else {
             List<Vector3> vectorPath = new List<Vector3>();
             foreach (PathNode pathNode in path) {
-                // After this scaling and offset, a node at (2,3) with 1.05 spacing maps to about
-                // (2.625, 3.675).
-                Vector3 vector = new Vector3(pathNode.x, pathNode.y, -1) *gridManager.GetComponent<Grid_Create>().tileSpace + Vector3.one * gridManager.GetComponent<Grid_Create>().tileSpace * .5f;
-                vector.z = -1;
+                // The nodes hold the tiles' world positions, so a waypoint is the node's own
+                // position, in front of the tiles.
+                Vector3 vector = new Vector3(pathNode.x, pathNode.y, -1);
                 vectorPath.Add(vector);
             }
             return vectorPath;
@@ -79,12 +78,14 @@ public class Pathfinding
         PathNode endNode = new PathNode(endX, endY);
         Debug.Log("Target: " + endNode);
 
-        openList = new List<PathNode> { startNode };
-        closedList = new List<PathNode>();
-
         // The grid is rebuilt on every search so that current walls are read and old costs are
         // cleared.
         initGrid(row,col,startNode,endNode);
+        // The search starts from the grid's own node at the start position.
+        foreach (PathNode node in nodeGrid) if (node.x == startX && node.y == startY) startNode = node;
+
+        openList = new List<PathNode> { startNode };
+        closedList = new List<PathNode>();
         startNode.gCost = 0;
         startNode.hCost = CalculateHCost(startNode, endNode);
         startNode.CalculateFCost();
@@ -97,7 +98,7 @@ public class Pathfinding
             // tile position.
             if (currentNode.x == endNode.x  && currentNode.y == endNode.y) {
                 // Reached final node
-                return CalculatePath(endNode);
+                return CalculatePath(currentNode);
             }
 
             openList.Remove(currentNode);
@@ -141,7 +142,7 @@ public class Pathfinding
                 node.gridx = i;
                 node.gridy = j;
                 if(gridManager.GetComponent<Grid_Create>().gridArray[i,j].GetComponent<Cube_Interact>().value == 1){
-                    if (node.x != startNode.x && node.y != startNode.y || node.x != endNode.x && node.y != endNode.y){
+                    if ((node.x != startNode.x || node.y != startNode.y) && (node.x != endNode.x || node.y != endNode.y)){
                         node.isWalkable = false;}
                 }
                 node.gCost = int.MaxValue;

@@ -29,8 +29,6 @@ namespace UnityEngine
             this.z = z;
         }
 
-        public static Vector3 one { get { return new Vector3(1, 1, 1); } }
-
         public Vector3 normalized {
             get {
                 float length = Distance(this, new Vector3());
