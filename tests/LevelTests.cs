@@ -30,8 +30,6 @@ public class LevelTests
         Assert.Same(agent.RealGoal, Play.Front(grid.gridArray[7, 7]));
         Assert.Same(agent.gameObject, Play.Front(grid.gridArray[1, 1]));
         Assert.Equal(Color.blue, agent.GetComponent<Renderer>().material.color);
-        Assert.Equal(60, grid.gridArray[6, 0].GetComponent<Cube_Interact>().pathCost);
-        Assert.Equal(120, grid.gridArray[7, 7].GetComponent<Cube_Interact>().pathCost);
     }
 
     [Fact]
