@@ -55,9 +55,7 @@ namespace UnityEngine
             foreach (MonoBehaviour script in Scripts()) {
                 if (script.started) Send(script, "Update");
             }
-            Input.keysDown.Clear();
-            Input.buttonsDown.Clear();
-            buttonsUp.Clear();
+            ClearInput();
         }
 
         /// <summary>
@@ -82,12 +80,17 @@ namespace UnityEngine
         public static void Clear() {
             GameObject.live.Clear();
             hovered = null;
-            Input.keysDown.Clear();
-            Input.buttonsDown.Clear();
-            buttonsUp.Clear();
+            ClearInput();
             Cursor.lockState = CursorLockMode.None;
             Application.levelAsked = null;
             Application.quitAsked = false;
+        }
+
+        // Presses and releases last one frame.
+        static void ClearInput() {
+            Input.keysDown.Clear();
+            Input.buttonsDown.Clear();
+            buttonsUp.Clear();
         }
 
         static IEnumerable<MonoBehaviour> Scripts() {
