@@ -135,7 +135,6 @@ public class Pathfinding
     /// </summary>
     public void initGrid(int row,int col, PathNode startNode, PathNode endNode)
     {
-        PathNode beforeNode = startNode;
         for (int i = 0; i < row; i++){
             for (int j = 0; j < col; j++){
                 PathNode node = new PathNode(gridManager.GetComponent<Grid_Create>().gridArray[i,j].transform.position.x,gridManager.GetComponent<Grid_Create>().gridArray[i,j].transform.position.y);
@@ -146,9 +145,8 @@ public class Pathfinding
                         node.isWalkable = false;}
                 }
                 node.gCost = int.MaxValue;
-                // Since beforeNode stays startNode, hCost here is the distance from the start
-                // tile.
-                node.hCost = CalculateHCost(beforeNode, node);
+                // hCost here is the distance from the start tile.
+                node.hCost = CalculateHCost(startNode, node);
                 node.CalculateFCost();
                 node.cameFrom = null;
                 nodeGrid[i,j] = node;
