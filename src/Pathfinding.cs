@@ -54,11 +54,7 @@ public class Pathfinding
     }
 
     public List<Vector3> FindPath (Vector3 startWorldPosition, Vector3 endWorldPosition) {
-        float startx = startWorldPosition.x;
-        float starty = startWorldPosition.y;
-        float endx = endWorldPosition.x ;
-        float endy = endWorldPosition.y;
-        List<PathNode> path = FindPath(startx, starty, endx, endy);
+        List<PathNode> path = FindPath(startWorldPosition.x, startWorldPosition.y, endWorldPosition.x, endWorldPosition.y);
         if (path == null) {
             return null;
         } else {
