@@ -14,7 +14,7 @@ public class Wall_Interact : MonoBehaviour
     }
     
     void OnMouseDown(){
-        // Removal is only allowed before the agent starts, which is when the cursor is locked.
+        // Removal is only allowed before the agent starts; the cursor is locked once it has.
         if(Cursor.lockState != CursorLockMode.Locked){
             // Resetting the tile to 0 lets a wall be placed on it again.
             tile.GetComponent<Cube_Interact>().value = 0;
